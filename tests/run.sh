@@ -4,12 +4,15 @@ db=src/MoviesWcf/bin/Release/net48/MoviesDB.sqlite
 rm -f $db
 coproc bash run.sh > /tmp/movies.log 2>&1
 for i in $(seq 120); do curl -s localhost:8080/Movies > /dev/null && break; sleep 1; done
-sqlite3 $db "INSERT INTO Movie VALUES ('tt0078748','Alien','Ridley Scott','1979','Sigourney Weaver','8.5','a.jpg',NULL,0)"
 pass=0 fail=0
 t() {
     r=$(curl -s "localhost:8080/$1")
     if [[ $r == $2 ]]; then pass=$((pass + 1)); else fail=$((fail + 1)); echo "FAIL $1: $r"; fi
 }
+t Movie/Alien '{*"MovieID":"tt0078748","MovieSeen":false*"Title":"Alien"*}'
+t AddMovie/Alien true
+t AddMovie/Nope false
+t AddMovie/alien false
 t Movies '\[{*"MovieID":"tt0078748","MovieSeen":false*}]'
 t Movies/Seen '[]'
 t Movie/Details/tt0078748 '{*"Title":"Alien"*}'
@@ -18,6 +21,7 @@ t 'RateMovie/?id=tt0&r=7' false
 t 'RateMovie/?id=tt0078748&r=9' true
 t Movies/Seen '\[{*"MovieID":"tt0078748","MovieSeen":true,"MyRate":"9"*}]'
 t Movies '[]'
+t Movie/alien '{*"MovieSeen":true,"MyRate":"9"*}'
 t DeleteMovie/tt0078748 true
 t Movie/Details/tt0078748 null
 t DeleteMovie/tt0078748 false
