@@ -142,15 +142,15 @@ namespace MoviesWcf
 
         [Description("Adiciona um novo filme à lista de filmes a ver.")]
         [OperationContract]
-        [WebGet(UriTemplate = "AddMovie/{movieName}", ResponseFormat = WebMessageFormat.Json)]
+        [WebInvoke(Method = "POST", UriTemplate = "AddMovie/{movieName}", ResponseFormat = WebMessageFormat.Json)]
         bool AddMovie(string movieName);
 
         [Description("Marca um filme como visto e regista a avaliação pessoal desse filme.")]
         [OperationContract]
-        [WebGet(UriTemplate = "RateMovie/?id={movieId}&r={myRate}", ResponseFormat = WebMessageFormat.Json)]
+        [WebInvoke(Method = "POST", UriTemplate = "RateMovie/?id={movieId}&r={myRate}", ResponseFormat = WebMessageFormat.Json)]
         bool RateMovie(string movieId, string myRate);
 
-        [WebGet(UriTemplate = "DeleteMovie/{movieId}", ResponseFormat = WebMessageFormat.Json)]
+        [WebInvoke(Method = "DELETE", UriTemplate = "DeleteMovie/{movieId}", ResponseFormat = WebMessageFormat.Json)]
         [Description("Remove um determinado filme.")]
         [OperationContract]
         bool DeleteMovie(string movieId);
