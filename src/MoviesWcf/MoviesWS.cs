@@ -72,8 +72,7 @@ namespace MoviesWcf
         {
             try
             {
-                Movie movie = new Movie();
-                movie = SearchMovie(movieName);
+                Movie movie = SearchMovie(movieName);
 
                 de.Movies.Add(movie);
                 de.SaveChanges();
