@@ -17,14 +17,12 @@ namespace MoviesWcf
 
         public List<Movie> GetMoviesToSee()
         {
-            var movies = de.Movies.Where(m => m.MovieSeen == false);
-            return movies.ToList();
+            return de.Movies.Where(m => m.MovieSeen == false).ToList();
         }
 
         public List<Movie> GetSeenMovies()
         {
-            var movies = de.Movies.Where(m => m.MovieSeen == true);
-            return movies.ToList();
+            return de.Movies.Where(m => m.MovieSeen == true).ToList();
         }
 
         public Movie SearchMovie(string movieName)
@@ -64,8 +62,7 @@ namespace MoviesWcf
 
         public Movie GetMovie(string movieId)
         {
-            Movie movie = de.Movies.Where(m => m.MovieID == movieId).FirstOrDefault();
-            return movie;
+            return de.Movies.Where(m => m.MovieID == movieId).FirstOrDefault();
         }
 
         public bool AddMovie(string movieName)
