@@ -31,9 +31,9 @@ namespace MoviesWcf
             sbUrl.Append("http://www.omdbapi.com/");
             sbUrl.Append("?t=");
             sbUrl.Append(Uri.EscapeDataString(movieName ?? string.Empty));
-            HttpWebRequest requestFilme = WebRequest.Create(sbUrl.ToString()) as HttpWebRequest;
+            WebRequest requestFilme = WebRequest.Create(sbUrl.ToString());
 
-            using (HttpWebResponse responseFilme = requestFilme.GetResponse() as HttpWebResponse)
+            using (WebResponse responseFilme = requestFilme.GetResponse())
             {
                 string conteudo;
                 using (StreamReader readerFilme = new StreamReader(responseFilme.GetResponseStream()))
